@@ -54,7 +54,7 @@ namespace EVBERO.CommissionEngine.Plugins.DataManager.PrepaidBillPaymentHistoryM
                         var isDuplicate = await unitOfWork.PrepaidPaymentHistories.CountAsync(x => x.TransactionId == pay.TransactionId);
                         if (isDuplicate > 0)
                         {
-                            result.ResultBag.ContextData.Add(Constant.Plugin_Process_IsDuplicate, Constant.Plugin_Process_IsDuplicate);
+                            result.ResultBag.ContextData[Constant.Plugin_Process_IsDuplicate] = Constant.Plugin_Process_IsDuplicate;
                             continue;
                         }
 
