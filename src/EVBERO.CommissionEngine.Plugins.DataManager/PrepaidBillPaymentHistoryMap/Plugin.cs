@@ -45,7 +45,7 @@ namespace EVBERO.CommissionEngine.Plugins.DataManager.PrepaidBillPaymentHistoryM
 
             try
             {
-                List<TranslatePrepaidBillPaymentHistory> lstPayments = (List<TranslatePrepaidBillPaymentHistory>)JsonConvert.DeserializeObject<List<TranslatePrepaidBillPaymentHistory>>(AdapterDataBag[Constant.Previous_Plugin_Input][Constant.Plugin_Process_Key_TranslateActivations]);
+                List<TranslatePrepaidBillPaymentHistory> lstPayments = JsonConvert.DeserializeObject<List<TranslatePrepaidBillPaymentHistory>>(AdapterDataBag[Constant.Previous_Plugin_Input][Constant.Plugin_Process_Key_TranslateActivations]);
                 List<MasterDatum> lstCommissionData = new List<MasterDatum>();
                 if (lstPayments != null && lstPayments.Count > 0)
                 {
