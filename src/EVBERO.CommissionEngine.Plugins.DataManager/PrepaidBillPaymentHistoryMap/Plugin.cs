@@ -51,8 +51,8 @@ namespace EVBERO.CommissionEngine.Plugins.DataManager.PrepaidBillPaymentHistoryM
                 {
                     foreach (var pay in lstPayments)
                     {
-                        var isDuplicate = await unitOfWork.PrepaidPaymentHistories.CountAsync(x => x.TransactionId == pay.TransactionId);
-                        if (isDuplicate > 0)
+                        var duplicateCount = await unitOfWork.PrepaidPaymentHistories.CountAsync(x => x.TransactionId == pay.TransactionId);
+                        if (duplicateCount > 0)
                         {
                             result.ResultBag.ContextData[Constant.Plugin_Process_IsDuplicate] = Constant.Plugin_Process_IsDuplicate;
                             continue;
