@@ -24,7 +24,7 @@ namespace EVBERO.CommissionEngine.Plugins.DataManager.PrepaidBillPaymentHistoryM
             IMapper mapper)
         {
             this.unitOfWork = unitOfWork;
-            _logger = logger;
+            Logger = logger;
         }
 
         public int PluginID
@@ -37,7 +37,7 @@ namespace EVBERO.CommissionEngine.Plugins.DataManager.PrepaidBillPaymentHistoryM
             }
         }
 
-        public ILogger _logger { get; }
+        public ILogger Logger { get; }
 
         public async Task<AdapterResult> RunAsync(DataBag<object> AdapterDataBag)
         {
